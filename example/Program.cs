@@ -103,7 +103,7 @@ static T Make<T>(string name, GameObject parent = null) where T : Component, new
 {
     GameObject go = new GameObject(name);
     go.transform.SetParent(parent?.transform, false);
-    return go is T t ? t : go.GetComponent<T>() ?? go.AddComponent<T>();
+    return go.GetComponent<T>() ?? go.AddComponent<T>();
 }
 
 static Region Area(int id, string name, string realName, string description, int water, int soil, int wheat, int rice) =>

@@ -33,7 +33,7 @@ namespace UnityEngine
     /// <summary>
     /// An orthographic camera looking down z.
     /// </summary>
-    public class Camera : Behaviour
+    public class Camera : Component
     {
         public float orthographicSize = 5;
         public int pixelWidth = 1920;
@@ -69,7 +69,7 @@ namespace UnityEngine
         public Vector3 GetPosition(int index) => _positions[index];
     }
 
-    public class Canvas : Behaviour
+    public class Canvas : Component
     {
     }
 

@@ -71,7 +71,7 @@ namespace UnityEngine.SceneManagement
         {
             GameObject.all.ToList().ForEach(Object.Destroy);
             _active = scene;
-            Debug.Log("Scene loaded: " + (scene.name ?? "#" + scene.buildIndex));
+            Debug.Log("Scene loaded: " + (scene.name ?? "build index " + scene.buildIndex));
         }
     }
 }

@@ -24,11 +24,11 @@ public abstract class SceneTest
         Bilan.optionsSelected.Clear();
     }
 
-    protected static T Make<T>(string name = "object", GameObject parent = null) where T : Component, new()
+    public static T Make<T>(string name = "object", GameObject parent = null) where T : Component, new()
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent?.transform, false);
-        return go.AddComponent<T>();
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
     protected static void Run(int frames, float deltaTime = 0.5f)
@@ -60,12 +60,12 @@ public class Farm
         steps.meteo._animations = weather;
         steps._panelChoice = new GameObject("ChoicePanel");
         steps._panelChoice.SetActive(false);
-        steps._stageChoiceTitle = Part<Text>(steps._panelChoice);
-        steps._stageChoiceResume = Part<Text>(steps._panelChoice);
+        steps._stageChoiceTitle = SceneTest.Make<Text>(parent: steps._panelChoice);
+        steps._stageChoiceResume = SceneTest.Make<Text>(parent: steps._panelChoice);
         buttons = Enumerable.Range(0, 4).Select(i =>
         {
-            Choice_Button_Script b = Part<Choice_Button_Script>(steps._panelChoice);
-            (b._button, b.t, b.img) = (b.gameObject.AddComponent<Button>(), Part<Text>(b.gameObject), Part<Image>(b.gameObject));
+            Choice_Button_Script b = SceneTest.Make<Choice_Button_Script>(parent: steps._panelChoice);
+            (b._button, b.t, b.img) = (b.gameObject.AddComponent<Button>(), SceneTest.Make<Text>(parent: b.gameObject), SceneTest.Make<Image>(parent: b.gameObject));
             return b;
         }).ToArray();
         (steps._choice1, steps._choice2, steps._choice3, steps._choice4) = (buttons[0], buttons[1], buttons[2], buttons[3]);
@@ -80,10 +80,10 @@ public class Farm
         bilan._bilanPanel.SetActive(false);
         foreach (FieldInfo field in typeof(Bilan).GetFields().Where(f => f.FieldType == typeof(Text)))
         {
-            field.SetValue(bilan, Part<Text>(bilan._bilanPanel));
+            field.SetValue(bilan, SceneTest.Make<Text>(parent: bilan._bilanPanel));
         }
-        bilan._historChoicePanel = Part<Transform>(bilan._bilanPanel).gameObject;
-        bilan._slider = Part<Slider>(bilan._bilanPanel);
+        bilan._historChoicePanel = SceneTest.Make<Transform>(parent: bilan._bilanPanel).gameObject;
+        bilan._slider = SceneTest.Make<Slider>(parent: bilan._bilanPanel);
     }
 
     public Step[] Stages(int commodity) => steps.commodities[commodity]._steps;
@@ -94,7 +94,7 @@ public class Farm
     /// </summary>
     public static Option Opt(int s, int k) => new Option
     {
-        _title = "Option " + s + "." + k, _cost = 10 * (k + 1) + s, _rendement = 100 + k, _waterUsed = 7 * (k + 1), _co2 = 3 + k,
+        _title = "Option " + s + "." + k, _sprite = new Sprite(), _cost = 10 * (k + 1) + s, _rendement = 100 + k, _waterUsed = 7 * (k + 1), _co2 = 3 + k,
         _impactOnsoilProductivity = k - 1, _impactPollutionNapppes = k, _impactReductionBiodiversity = 2,
         _intensive = k, _extensive = 2 - k, OnEvent = new UnityEngine.Events.UnityEvent(),
     };
@@ -115,9 +115,9 @@ public class Farm
             return new Step
             {
                 _triggerAfterDay = stage.day,
-                _plantFocus = Part<Transform>(commodity.gameObject).gameObject,
-                _crops = new[] { Part<Image>(commodity.gameObject), Part<Image>(commodity.gameObject) },
-                _autoLabourCrops = new[] { Part<Image>(commodity.gameObject) },
+                _plantFocus = SceneTest.Make<Transform>(parent: commodity.gameObject).gameObject,
+                _crops = new[] { SceneTest.Make<Image>(parent: commodity.gameObject), SceneTest.Make<Image>(parent: commodity.gameObject) },
+                _autoLabourCrops = new[] { SceneTest.Make<Image>(parent: commodity.gameObject) },
                 choice = new Choice { _title = "Stage " + s, _resume = "About stage " + s, _options = options },
             };
         }).ToArray();
@@ -130,12 +130,5 @@ public class Farm
             }
         }
         return commodity;
-    }
-
-    private static T Part<T>(GameObject parent) where T : Component, new()
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.transform.SetParent(parent.transform, false);
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 }

@@ -48,8 +48,10 @@ public class SeasonTests : SceneTest
         Assert.Equal(("Stage 1", "About stage 1"), (farm.steps._stageChoiceTitle.text, farm.steps._stageChoiceResume.text));
         Assert.Equal("1100", Layout(farm));
         Assert.Equal(new[] { "Option 1.0", "Option 1.1" }, farm.buttons.Take(2).Select(b => b.t.text));
-        Assert.Same(Farm.Opt(1, 1)._sprite, farm.buttons[1].img.sprite);
+        Assert.Same(farm.buttons[1].getChoice()._sprite, farm.buttons[1].img.sprite);
         Assert.True(Shown(wheat[1]._crops[0]) && !Shown(wheat[0]._crops[0]));
+        Run(4);
+        Assert.Equal(2, EnvironementManager._currentDay);
 
         farm.buttons[1]._button.onClick.Invoke();
         Run(1);
@@ -87,6 +89,7 @@ public class SeasonTests : SceneTest
 
         EnvironementManager._isOnPaused = false;
         farm.steps.JumpToNextChapter();
+        Assert.Equal(1, EnvironementManager._currentDay);
         Assert.DoesNotContain(farm.weather, w => w.activeSelf);
         Assert.True(Shown(farm.Stages(0)[0]._crops[0]));
         Run(1);
