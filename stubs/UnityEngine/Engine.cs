@@ -146,15 +146,14 @@ namespace UnityEngine
             Call("Update", b => b.started, b => { });
             foreach (Routine routine in _routines.ToList())
             {
-                _routines.Remove(routine);
                 bool live = routine.owner != null && routine.owner.gameObject.activeInHierarchy;
-                if (live && (routine.frame == _count || Time.time < routine.resumeAt))
+                if (!live || (routine.frame != _count && Time.time >= routine.resumeAt))
                 {
-                    _routines.Add(routine);
-                }
-                else if (live)
-                {
-                    Resume(routine);
+                    _routines.Remove(routine);
+                    if (live)
+                    {
+                        Resume(routine);
+                    }
                 }
             }
         }
