@@ -163,21 +163,22 @@ public class Bilan : MonoBehaviour
         Debug.Log(_intensive);
         // The gauge starts at the midpoint. Each extensive point adds 0.1 and each intensive point
         // subtracts 0.1. For example, 3 extensive and 1 intensive give 0.7. The Slider clamps the
-        // result to its range.
-        _slider.value = 0.5f;
+        // net result to its range.
+        float gauge = 0.5f;
         if (_extensive > 0)
         {
             float extensive = _extensive / 10f ;
-            _slider.value += (float)extensive;
+            gauge += (float)extensive;
             Debug.Log(extensive);
 
         }
         if (_intensive > 0)
         {
             float intensive = _intensive / 10f;
-            _slider.value -= (float)intensive;
+            gauge -= (float)intensive;
             Debug.Log(intensive);
         }
+        _slider.value = gauge;
 
         Intensive.text = "Culture intensive  ";
         Extensive.text = "Culture extesive ";
@@ -221,7 +222,7 @@ public class Bilan : MonoBehaviour
     }
     public void SetHasEraseForest(bool b)
     {
-        _haseraseForest = true; 
+        _haseraseForest = b; 
     }
     /// <summary>
     /// The names come from the titles of the choices of steps that have options, in step order.

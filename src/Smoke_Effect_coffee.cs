@@ -36,14 +36,15 @@ public class Smoke_Effect_coffee : MonoBehaviour
         {
             _smoke.rectTransform.sizeDelta = new Vector2(_smoke.rectTransform.rect.width + _groth, _smoke.rectTransform.rect.height + _groth);
 
-            byte alpha = (byte)(_smoke.color.a - _disapear);
+            // The alpha is read as a byte of 0 to 255 and stops at 0.
+            byte alpha = (byte)Mathf.Max(0, ((Color32)_smoke.color).a - _disapear);
             _smoke.color = new Color32(255, 255, 255, alpha);
         }
         else
         {
             _smoke.rectTransform.sizeDelta = new Vector2(_smoke.rectTransform.rect.width - _groth, _smoke.rectTransform.rect.height - _groth);
             
-            byte alpha = (byte)_smoke.color.a;
+            byte alpha = ((Color32)_smoke.color).a;
             _smoke.color =  new Color32(255, 255, 255, alpha);
         }
     }

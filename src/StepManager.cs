@@ -183,7 +183,9 @@ public class StepManager : MonoBehaviour
             _lastStageDay = s._triggerAfterDay;
         }
 
-        ShowOnlyCurrentIndex(_currentIndexAt - 1);
+        // Before the first step there is no earlier step to show.
+        if (_currentIndexAt > 0)
+            ShowOnlyCurrentIndex(_currentIndexAt - 1);
 
     }
 

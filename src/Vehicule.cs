@@ -47,7 +47,7 @@ public class Vehicule : MonoBehaviour
             }
             else if (!EnvironementManager._isOnPaused)
             {
-                this.gameObject.transform.position = Vector2.MoveTowards(this.gameObject.transform.position,
+                this.gameObject.transform.position = Vector3.MoveTowards(this.gameObject.transform.position,
                 waypoint.transform.position, Time.deltaTime * _speed * EnvironementManager._speedMultiplicity);
             }
             yield return new WaitForSeconds(0);

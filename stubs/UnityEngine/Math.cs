@@ -16,9 +16,6 @@ namespace UnityEngine
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) =>
-            Vector3.MoveTowards(current, target, maxDistanceDelta);
     }
 
     public struct Vector3
@@ -142,11 +139,15 @@ namespace UnityEngine
         }
 
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+        public static implicit operator Color32(Color c) => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+
+        private static byte ToByte(float f) => (byte)MathF.Round(Math.Clamp(f, 0f, 1f) * 255f);
     }
 
     public static class Mathf
     {
         public static float Sin(float f) => MathF.Sin(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Random

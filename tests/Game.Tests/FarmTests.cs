@@ -11,8 +11,10 @@ public class FarmTests : SceneTest
     {
         Vehicule car = Make<Image>("Car").gameObject.AddComponent<Vehicule>();
         car.sprites = new List<Sprite> { new Sprite(), new Sprite() };
+        // At the depth of a canvas drawn in front of the camera.
+        car.transform.position = new Vector3(0, 0, 5);
         car.waypoint = new GameObject("Waypoint");
-        car.waypoint.transform.position = new Vector3(3, 0, 0);
+        car.waypoint.transform.position = new Vector3(3, 0, 5);
         car._speed = 2;
         bool arrived = false;
         for (int i = 0; i < 60 && !(arrived && car.transform.position.x == 0); i++)
@@ -22,7 +24,7 @@ public class FarmTests : SceneTest
             arrived |= car.transform.position == car.waypoint.transform.position;
         }
         Assert.True(arrived);
-        Assert.Equal(new Vector3(0, 0, 0), car.transform.position);
+        Assert.Equal(new Vector3(0, 0, 5), car.transform.position);
         Assert.Contains(car.GetComponent<Image>().sprite, car.sprites);
     }
 
@@ -61,19 +63,24 @@ public class FarmTests : SceneTest
     }
 
     [Fact]
-    public void SmokeGrowsToItsMaximumThenShrinksBack()
+    public void SmokeGrowsAndFadesToItsMaximumThenShrinksBack()
     {
         Smoke_Effect_coffee smoke = Make<Smoke_Effect_coffee>();
         smoke._smoke = Make<Image>();
         smoke._smoke.rectTransform.sizeDelta = new Vector2(10, 10);
+        smoke._smoke.color = new Color32(255, 255, 255, 70);
         (smoke._groth, smoke._maxWidth, smoke._maxHeigt) = (2, 14, 14);
         List<float> widths = new List<float>();
+        List<byte> alphas = new List<byte>();
         for (int i = 0; i < 8; i++)
         {
             Run(1);
             widths.Add(smoke._smoke.rectTransform.sizeDelta.x);
+            alphas.Add(((Color32)smoke._smoke.color).a);
         }
         Assert.Equal(new float[] { 12, 14, 16, 14, 12, 10, 8, 10 }, widths);
+        // Growing takes 20 of 255 off the alpha down to 0; shrinking keeps it.
+        Assert.Equal(new byte[] { 50, 30, 10, 10, 10, 10, 10, 0 }, alphas);
     }
 
     [Fact]

@@ -101,6 +101,17 @@ public class SeasonTests : SceneTest
     }
 
     [Fact]
+    public void JumpingFromAFirstStepWithOptionsBringsUpItsQuest()
+    {
+        Farm farm = new Farm((2, 2), (1, 0));
+        Run(1);
+        farm.steps.JumpToNextChapter();
+        Assert.Equal(2, EnvironementManager._currentDay);
+        Run(1);
+        Assert.True(farm.steps._questMark.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TheSeasonEndsOnTheSummaryOfTheChosenOptions()
     {
         Farm farm = new Farm(Plan);
@@ -148,26 +159,29 @@ public class SeasonTests : SceneTest
         Assert.Equal(sentence, farm.bilan.RegionClimat.text);
     }
 
-    [Fact]
-    public void ErasingTheForestDoublesOnlyTheTotalsAndTheGaugeStaysInRange()
+    [Theory]
+    [InlineData(true, 2)]
+    [InlineData(false, 1)]
+    public void ErasingTheForestDoublesOnlyTheTotalsAndTheGaugeWeighsTheNetPoints(bool erased, int times)
     {
         Farm farm = new Farm((1, 1));
         Run(1);
-        Option option = Farm.Opt(0, 2);
-        for (int i = 0; i < 4; i++)
+        // Six extensive points, then six intensive ones.
+        Option[] options = { Farm.Opt(0, 0), Farm.Opt(0, 0), Farm.Opt(0, 0), Farm.Opt(0, 2), Farm.Opt(0, 2), Farm.Opt(0, 2) };
+        foreach (Option option in options)
         {
             Bilan.AddChoice(option);
         }
-        farm.bilan.SetHasEraseForest(true);
+        farm.bilan.SetHasEraseForest(erased);
         farm.bilan.Acivate();
-        Assert.Equal("Cout total : " + 8 * option._cost, farm.bilan.Total_Cost.text);
-        Assert.Equal("Rendement total : " + 8 * option._rendement, farm.bilan.Total_Rendement.text);
-        Assert.Equal("Emission de CO2 : " + 8 * option._co2, farm.bilan.CO2_Cost.text);
-        Assert.Equal("Eau utilisé : " + 8 * option._waterUsed, farm.bilan.Water_Used.text);
-        Assert.Equal("Réduction de la biodiversité : " + 4 * option._impactReductionBiodiversity, farm.bilan.ImpactReductionBiodiversity.text);
-        Assert.Equal(0f, farm.bilan._slider.value);
+        Assert.Equal("Cout total : " + times * options.Sum(o => o._cost), farm.bilan.Total_Cost.text);
+        Assert.Equal("Rendement total : " + times * options.Sum(o => o._rendement), farm.bilan.Total_Rendement.text);
+        Assert.Equal("Emission de CO2 : " + times * options.Sum(o => o._co2), farm.bilan.CO2_Cost.text);
+        Assert.Equal("Eau utilisé : " + times * options.Sum(o => o._waterUsed), farm.bilan.Water_Used.text);
+        Assert.Equal("Réduction de la biodiversité : " + options.Sum(o => o._impactReductionBiodiversity), farm.bilan.ImpactReductionBiodiversity.text);
+        Assert.Equal(0.5f, farm.bilan._slider.value, 4);
         // One step has options, so only the first option gets a history row.
-        Assert.Equal(new[] { "Stage 0 : Option 0.2" }, History(farm.bilan));
+        Assert.Equal(new[] { "Stage 0 : Option 0.0" }, History(farm.bilan));
     }
 
     [Fact]
