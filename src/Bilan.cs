@@ -76,7 +76,7 @@ public class Bilan : MonoBehaviour
         List<string> namesSteps = GetStepName(); 
         for(int i = 0; i < optionsSelected.Count; ++i)
        {
-            Option op = optionsSelected.ElementAt<Option>(i);
+            Option op = optionsSelected.ElementAt(i);
             total_cost += op._cost;
             total_Rendement += op._rendement;
             co2 += op._co2;
@@ -168,14 +168,14 @@ public class Bilan : MonoBehaviour
         if (_extensive > 0)
         {
             float extensive = _extensive / 10f ;
-            gauge += (float)extensive;
+            gauge += extensive;
             Debug.Log(extensive);
 
         }
         if (_intensive > 0)
         {
             float intensive = _intensive / 10f;
-            gauge -= (float)intensive;
+            gauge -= intensive;
             Debug.Log(intensive);
         }
         _slider.value = gauge;

@@ -66,8 +66,6 @@ public class DragandDrop : MonoBehaviour, IBeginDragHandler, IEndDragHandler, ID
 
     IEnumerator RotateObject(float angle, Vector3 axis, float inTime)
     {
-        float x;
-        x = angle / inTime;
         Quaternion startRotation = transform.rotation;
         bool rotate = true;
         // Swings +45 and -45 degrees every 0.3 s until the drag ends, then restores the starting
